@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// Modal confirm box drawn by its owner's OnGUI. Both events must have subscribers, or a click
+/// throws a null delegate error.
+/// </summary>
+public class ConfirmationExitDialog {
+
+	private Texture2D dialog;
+	private GUISkin button_yes ;
+	private GUISkin button_no;
+	
+	private Rect rect;
+	public bool isShown;
+
+	
+	public ConfirmationExitDialog(){
+		dialog = (Texture2D)Resources.Load("_UIGame/Dialogs/" + "exit", typeof(Texture2D));
+
+		button_yes = (GUISkin)Resources.Load("GUISkins/Game Play/" + "Button_Yes", typeof(GUISkin));
+		button_no = (GUISkin)Resources.Load("GUISkins/Game Play/" + "Button_No", typeof(GUISkin));
+
+		// Centred using the scaled size, so the position is half the screen minus half the scaled
+		// dialog.
+		rect = new Rect(Screen.width/2 - Utils.getX(dialog.width)/2, Screen.height/2 - Utils.getY(dialog.height)/2, Utils.getX(dialog.width), Utils.getY(dialog.height));
+
+	}
+	
+	#region EventHandeling
+	public delegate void OnClickEvent();
+
+	public event OnClickEvent Exit_Button_Yes_OnClick;
+	public event OnClickEvent Exit_Button_No_OnClick;
+	
+	public void Show()
+	{
+		isShown = true;
+	}
+	public void Hide()
+	{
+		isShown = false;		
+	}
+	
+	#endregion
+	
+	#region OnGUI
+
+	public void OnGUI(){
+		GUI.depth = 1;
+		
+		if(isShown){
+			
+			GUI.DrawTexture(rect, dialog);
+			
+			GUI.skin = button_yes;
+			if(GUI.Button(new Rect(Utils.getX(240), Utils.getY(290), Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)), string.Empty)){
+				Exit_Button_Yes_OnClick();
+			}
+			
+			GUI.skin = button_no;
+			// Sized from the yes skin's background, so both buttons share one size.
+			if(GUI.Button(new Rect(Utils.getX(430), Utils.getY(290), Utils.getX(button_yes.button.active.background.width),Utils.getY(button_yes.button.active.background.height)), string.Empty)){
+				Exit_Button_No_OnClick();
+			}
+			
+		}
+	}
+
+	#endregion
+
+}
