@@ -191,9 +191,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 			noCoinsDialog.NoCoins_Button_Morecoins_OnClick+= NoCoins_Button_Morecoins_OnClick;
 			
 			notEnoughCashDialog = new NotEnoughCashDialog();
-			// The cash dialog reuses the coins "later" handler, which also hides noCoinsDialog and
-			// re-enables the GUI.
-			notEnoughCashDialog.NoCash_Button_Ok_OnClick += NoCoins_Button_Later_OnClick;
+			notEnoughCashDialog.NoCash_Button_Ok_OnClick += NoCash_Button_Ok_OnClick;
 			
 			notEnoughCoinsDialog = new NotEnoughCoinsDialog();
 			
@@ -215,19 +213,21 @@ public class CarSelectionSceneScript : MonoBehaviour {
 			enableGUI = true;
 		}
 		
+		private void NoCash_Button_Ok_OnClick(){
+			Play_ButtonClickSound();
+			notEnoughCashDialog.Hide();
+			enableGUI = true;
+		}
+		
 		private void UnlockCar_Yes_OnClick(){
 			Play_ButtonClickSound();
-				// Only cash is checked; coins are subtracted anyway and clamped at zero when
-				// saved. Example: 80000 cash buying slot 2 leaves 10000.
-				if (totalCash >= cashValues[currentIndex]) {
+				if (totalCash >= cashValues[currentIndex] && totalCoins >= coinValues[currentIndex]) {
 					PlayerPrefs.SetInt("car" + (currentIndex + 1), 1);
 					isCurrentCarLocked = false;
 					unlockCarDialog.Hide();
 					enableGUI = true;
 					totalCash -= cashValues[currentIndex];
 					totalCoins -= coinValues[currentIndex];
-					// Stored values are clamped to zero, while the in-memory totals may go
-					// negative.
 					PlayerPrefs.SetInt ("cash",totalCash<0?0:totalCash);
 					PlayerPrefs.SetInt("coins",totalCoins<0?0:totalCoins);
 					PlayerPrefs.Save ();
@@ -235,6 +235,8 @@ public class CarSelectionSceneScript : MonoBehaviour {
 					unlockCarDialog.Hide();
 					if(totalCash < cashValues[currentIndex]){
 						notEnoughCashDialog.Show();
+					} else {
+						noCoinsDialog.Show();
 					}
 				}
 		}
@@ -355,6 +357,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 
 		// Only one dialog is drawn per frame, in this priority order.
 		if (noCoinsDialog.isShown) {
+			GUI.enabled = true;
 			noCoinsDialog.OnGUI();
 		} else if(notEnoughCashDialog.isShown){
 			GUI.enabled = true;
