@@ -216,7 +216,7 @@ public class CarController : MonoBehaviour {
 					if(Input.GetMouseButton(0)){
 						
 						if(hit.collider.gameObject==hornButton){
-							if(!EngineStart)
+							if(EngineStart)
 							audio.PlayOneShot(hornSound);
 						}
 						if(hit.collider.gameObject.name=="Gas"){
@@ -280,7 +280,7 @@ public class CarController : MonoBehaviour {
 						if(touch.phase==TouchPhase.Began){
 							
 							if(hit.collider.gameObject==hornButton){
-								if(StartTheCar)
+								if(EngineStart)
 								audio.PlayOneShot(hornSound);
 							}
 							if(hit.collider.gameObject.name=="Gas"){
