@@ -38,7 +38,6 @@ namespace UnityEngine
 		{
 			Clear();
 			events.Clear();
-			gui.Clear();
 			quit = false;
 			pendingLevel = -1;
 			Time.time = 0;
@@ -54,6 +53,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects) g.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
+			gui.Clear();
 			Physics.touching.Clear();
 			Time.timeSinceLevelLoad = 0;
 		}
@@ -184,7 +184,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

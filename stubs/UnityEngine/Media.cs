@@ -40,7 +40,6 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		public int layer;
-		public WrapMode wrapMode;
 	}
 
 	public class Animation : Behaviour

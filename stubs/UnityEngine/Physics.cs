@@ -59,7 +59,6 @@ namespace UnityEngine
 	{
 		public Collider thisCollider;
 		public Collider otherCollider;
-		public Vector3 point;
 	}
 
 	public class Collision
@@ -72,7 +71,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -111,7 +109,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (!inside && near <= far && near < hit.distance)
-					hit = new RaycastHit { collider = b, distance = near, point = origin + d * near };
+					hit = new RaycastHit { collider = b, distance = near };
 			}
 			return hit.collider != null;
 		}
