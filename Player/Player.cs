@@ -55,17 +55,18 @@ public static class Player
 			break;
 		case "hold":
 			Engine.Mouse(F(w[1]), Screen.height - F(w[2]), true);
-			Held(F(w[3]));
+			Held(Describe(), F(w[3]));
 			Engine.Mouse(F(w[1]), Screen.height - F(w[2]), false);
 			Frame();
 			break;
 		case "touch":
+			List<string> before = Describe();
 			Touch touch = new Touch { position = new Vector2(F(w[1]), Screen.height - F(w[2])), phase = TouchPhase.Began };
 			Engine.Touches(touch);
 			Frame();
 			touch.phase = TouchPhase.Stationary;
 			Engine.Touches(touch);
-			Held(F(w[3]));
+			Held(before, F(w[3]));
 			touch.phase = TouchPhase.Ended;
 			Engine.Touches(touch);
 			Frame();
@@ -151,10 +152,9 @@ public static class Player
 		return lines;
 	}
 
-	// Runs the frames of a hold or a touch, then prints the objects that it changed while held.
-	static void Held(float seconds)
+	// Runs the frames of a hold or a touch, then prints the objects that changed since `before`.
+	static void Held(List<string> before, float seconds)
 	{
-		List<string> before = Describe();
 		Frames(seconds);
 		foreach (string line in Describe().Except(before)) Console.WriteLine("held: " + line);
 	}
