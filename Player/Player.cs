@@ -34,7 +34,7 @@ public static class Player
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			try {
 				Command(w);
-			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is InvalidOperationException) {
 				Console.WriteLine("? " + line + " (commands: wait, click, hold, touch, key, tilt, move, level, show, prefs)");
 			}
 		}
