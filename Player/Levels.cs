@@ -188,6 +188,7 @@ public static class Levels
 		cameras.InsideCamera.AddComponent<Camera>();
 		cameras.hillAnimationStart = Box("HillButton", 340, 100, 0, 60, 60);
 		cameras.pivot = Obj("pivot", 0, -500, 0);
+		cameras.pivot.transform.localRotation = Quaternion.Euler(0, 30, 0);
 		cameras.WaterFall = Hidden(Obj("WaterFall", 100, -500, 0));
 		cameras.WaterSplash = Hidden(Obj("WaterSplash", 100, -520, 0));
 		cameras.rollerRol = Obj("roller", -100, -500, 0);

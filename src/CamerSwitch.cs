@@ -28,7 +28,7 @@ public class CamerSwitch : MonoBehaviour {
 			// Moves 0.4 per frame with no lower bound, but the clamp holds the pivot tilt between
 			// -4 and 10. From 0 it reaches -4 after 10 frames.
 			v-=.4f;
-			pivot.transform.localRotation=Quaternion.Euler(new Vector3(Mathf.Clamp(v,-4,10),transform.localRotation.y,transform.localRotation.z));
+			pivot.transform.localRotation=Quaternion.Euler(new Vector3(Mathf.Clamp(v,-4,10),pivot.transform.localRotation.eulerAngles.y,pivot.transform.localRotation.eulerAngles.z));
 			Debug.Log("HillAnimation");
 		}
 		

@@ -9,14 +9,14 @@ public class MultiresolutionObject : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 
-		// Orientation is set before reading Screen size, since width and height swap with
-		// orientation.
+		// The screen size may still be the portrait one in this frame, so the longer side is the
+		// width.
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		render = (SpriteRenderer)gameObject.GetComponent<SpriteRenderer>().renderer;
 		Vector3 nextPosition = Camera.main.WorldToScreenPoint(render.transform.localScale);
 
-		float width = Screen.width;
-		float height = Screen.height;
+		float width = Mathf.Max(Screen.width, Screen.height);
+		float height = Mathf.Min(Screen.width, Screen.height);
 
 		float currentX = this.transform.localScale.x;
 

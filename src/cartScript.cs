@@ -87,8 +87,8 @@ public class cartScript : MonoBehaviour {
 	        
 	            	rotation = Quaternion.LookRotation(temp.position - transform.position);
 	        transform.rotation = Quaternion.Slerp(transform.rotation, rotation,  Time.deltaTime * 2f);
-				// The step is per frame, not per second: 1.7 units each frame.
-				transform.position += f * speed;
+				// The step is per second, not per frame: 1.7 units each second.
+				transform.position += f * speed * Time.deltaTime;
 				
 				Debug.Log(speed);
             

@@ -11,7 +11,7 @@ public class horseDrive : MonoBehaviour {
 	void Update () {
 	
 	    f = transform.TransformDirection(Vector3.forward);
-        // Moves 0.55 units forward per frame, so speed follows the frame rate.
-        transform.position += f * 0.55f;
+        // Moves 0.55 units forward per second, whatever the frame rate.
+        transform.position += f * 0.55f * Time.deltaTime;
 	}
 }

@@ -104,8 +104,8 @@ public class waypoints : MonoBehaviour {
 	        
 	            	rotation = Quaternion.LookRotation(temp.position - transform.position);
 	        transform.rotation = Quaternion.Slerp(transform.rotation, rotation,  Time.deltaTime * 2f);
-				// The step is not scaled by deltaTime: 1.5 units per frame while running.
-				transform.position += f * speed;
+				// The step is scaled by deltaTime: 1.5 units per second while running.
+				transform.position += f * speed * Time.deltaTime;
 				
 				Debug.Log(speed);
             

@@ -40,6 +40,7 @@ public class FarmTests
 		Game.Click(740, 140);
 		Engine.Run(0.5f);
 		Assert.Equal(356f, Obj("pivot").transform.eulerAngles.x, 1);
+		Assert.Equal(30f, Obj("pivot").transform.eulerAngles.y, 1);
 		Assert.True(Obj("WaterFall").activeSelf && Obj("WaterSplash").activeSelf);
 		Assert.True(Game.Find<Animation>("roller").enabled);
 		Assert.False(Game.Find<Rigidbody>("Farm").isKinematic);
@@ -60,8 +61,8 @@ public class FarmTests
 	{
 		Game.Load(6);
 		Engine.Frame();
-		Assert.Equal(1.5f, Obj("Horse").transform.position.z, 2);
-		Reach("Horse", 138);
+		Assert.Equal(1.5f * Engine.FrameTime, Obj("Horse").transform.position.z, 4);
+		Reach("Horse", 139.5f);
 		Assert.False(Obj("HorseWaypoint0").activeSelf);
 		Assert.True(Obj("HorseWaypoint1").activeSelf);
 	}
@@ -71,7 +72,7 @@ public class FarmTests
 	{
 		Game.Load(6);
 		Engine.Frame();
-		Reach("Horse", 138);
+		Reach("Horse", 139.5f);
 		Assert.Equal("Horse_Idle", Game.Find<Animation>("Horse").playing);
 		float z = Obj("Horse").transform.position.z;
 		Engine.Run(4.9f);
@@ -79,7 +80,7 @@ public class FarmTests
 		Engine.Run(0.2f);
 		Assert.Equal("Horse_Walk", Game.Find<Animation>("Horse").playing);
 		z = Obj("Horse").transform.position.z;
-		Engine.Frame();
+		Engine.Run(1f);
 		Assert.Equal(0.55f, Obj("Horse").transform.position.z - z, 2);
 	}
 
@@ -88,7 +89,7 @@ public class FarmTests
 	{
 		Game.Load(6);
 		Engine.Frame();
-		Reach("Horse", 138);
+		Reach("Horse", 139.5f);
 		Engine.Run(5.1f);
 		Reach("Horse", 290);
 		Reach("Horse", 440);
@@ -96,7 +97,7 @@ public class FarmTests
 		Assert.Equal("Horse_Run", Game.Find<Animation>("Horse").playing);
 		Vector3 at = Obj("Horse").transform.position;
 		Engine.Frame();
-		Assert.Equal(1.5f, (Obj("Horse").transform.position - at).magnitude, 2);
+		Assert.Equal(1.5f * Engine.FrameTime, (Obj("Horse").transform.position - at).magnitude, 4);
 	}
 
 	[Fact]
@@ -104,12 +105,12 @@ public class FarmTests
 	{
 		Game.Load(6);
 		Engine.Frame();
-		Assert.Equal(1.7f, Obj("Cart").transform.position.z, 2);
+		Assert.Equal(1.7f * Engine.FrameTime, Obj("Cart").transform.position.z, 4);
 		Assert.Equal(7f, Obj("CartTyre0").transform.localRotation.eulerAngles.x, 1);
-		Reach("Cart", 138);
+		Reach("Cart", 139.5f);
 		Assert.False(Obj("CartWaypoint0").activeSelf);
 		Assert.True(Obj("CartWaypoint1").activeSelf);
-		Assert.Equal(139.7f + 1.7f, Obj("Cart").transform.position.z, 2);
+		Assert.Equal(139.5f + 2 * 1.7f * Engine.FrameTime, Obj("Cart").transform.position.z, 4);
 	}
 
 	[Fact]
@@ -117,7 +118,7 @@ public class FarmTests
 	{
 		Game.Load(6);
 		Engine.Frame();
-		Assert.Equal(0.55f, Obj("HorseDrive").transform.position.z, 2);
+		Assert.Equal(0.55f * Engine.FrameTime, Obj("HorseDrive").transform.position.z, 4);
 		Assert.Equal(355f, Obj("WindFan").transform.eulerAngles.x, 1);
 	}
 

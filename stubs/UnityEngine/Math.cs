@@ -109,6 +109,8 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 	}
 
 	public struct Color
