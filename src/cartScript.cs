@@ -50,10 +50,10 @@ public class cartScript : MonoBehaviour {
 	       move(true,horseSpeed);  
 	    }
         
-        foreach(Transform tranny in Tyres)
+        foreach(Transform tyre in Tyres)
         {
             // Each tyre turns 7 degrees per frame about its local x axis.
-            tranny.Rotate(7,0,0);
+            tyre.Rotate(7,0,0);
         }
        
 

@@ -34,12 +34,12 @@ public class pathNavigation : MonoBehaviour
 		}
 
 		if (Ambulance.activeSelf) {
-			foreach (GameObject pat in paths) {
-				pat.SetActive (true);
+			foreach (GameObject path in paths) {
+				path.SetActive (true);
 			}
 		} else {
-			foreach (GameObject pat in paths) {
-				pat.SetActive (false);
+			foreach (GameObject path in paths) {
+				path.SetActive (false);
 			}
 		}
 
