@@ -157,8 +157,8 @@ public class CarController : MonoBehaviour {
 		soundStopFlag=false;
 		soundPlay=true;
 	}
-	public void isGameStarted(bool temp){
-		isGameStart=temp;
+	public void isGameStarted(bool started){
+		isGameStart=started;
 	}
 	
 	
@@ -469,7 +469,6 @@ public class CarController : MonoBehaviour {
 					// iscollided makes sure the game-over message and crash sound fire once.
 					if(!iscollided){
 						GameObject gobj=GameObject.FindGameObjectWithTag("GamePlay");
-						GamePlayScript gamepscript= gobj.GetComponent<GamePlayScript>();
 						gobj.SendMessage("SetGameOverWithCrash",1);
 						audio.PlayOneShot(crashsound);
 						iscollided=true;
