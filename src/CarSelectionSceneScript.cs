@@ -77,7 +77,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 							// car id is i + 1;
 							PlayerPrefs.SetInt("checkCarUnlock_car",i+1);
 							
-							//now this lock car is as new car which will set ass a selected car 	
+							//now this lock car is as new car which will set as a selected car 	
 							PlayerPrefs.SetString("checkCarUnlock_selected_car",carName);
 							
 							PlayerPrefs.SetInt("checkCarUnlock_steer",steerValues[i]);
@@ -120,7 +120,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 		cars[0].SetActive (true);
 		currentIndex = previousIndex = 0;
 
-		// Defining Cash Values for ELL Cars
+		// Defining Cash Values for all Cars
 		int carCounts = 3;
 		cashValues = new int[carCounts];
 		coinValues = new int[carCounts];
@@ -380,7 +380,7 @@ public class CarSelectionSceneScript : MonoBehaviour {
 	}
 	#endregion
 
-	#region UILogPUbn rendering
+	#region Loading screens and sounds
 		private Timer time;
 		private bool hasNewLevelLoaded = false;
 		public GameObject texture_loading;
